@@ -2,12 +2,13 @@ using System.Linq;
 using System.Web.Http;
 using System.Web.Http.ModelBinding;
 using MedicalManage.Interface.IService.Terminal;
+using MedicalManage.Service.Terminal;
 
 namespace MedicalManage.Controller.Base.Controllers
 {
     public class BaseController : ApiController
     {
-        protected IHospital_XXXX hospital_XXXX;
+        protected IHospital_XXXX hospital_XXXX = new Hospital_XXXX();
     }
 }
 

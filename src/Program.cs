@@ -18,13 +18,13 @@ namespace MedicalManage
             var listener = new HttpListener();
             listener.Prefixes.Add(args.Length > 0 ? args[0] : "http://localhost:5000/");
             listener.Start();
-            var server = new HttpClient(new HttpServer(Configure()));
+            var client = new HttpClient(new HttpServer(Configure()));
             while (true)
             {
                 var context = listener.GetContext();
                 var request = new HttpRequestMessage(new HttpMethod(context.Request.HttpMethod), context.Request.Url) { Content = new StreamContent(context.Request.InputStream) };
                 request.Content.Headers.TryAddWithoutValidation("Content-Type", context.Request.ContentType);
-                var response = server.SendAsync(request).Result;
+                var response = client.SendAsync(request).Result;
                 context.Response.StatusCode = (int)response.StatusCode;
                 context.Response.ContentType = response.Content?.Headers.ContentType?.ToString();
                 response.Content?.CopyToAsync(context.Response.OutputStream).Wait();
